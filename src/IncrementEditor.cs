@@ -1,5 +1,4 @@
 using Battlehub.RTEditor;
-using Battlehub.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,6 +23,14 @@ public class IncrementEditor : MonoBehaviour
         if(linkedEditor != null)
         {
             linkedEditor.LinkedIncrementEditor = this;
+        }
+        if (m_incrementButton != null)
+        {
+            m_incrementButton.onClick.AddListener(Increment);
+        }
+        if (m_decrementButton != null)
+        {
+            m_decrementButton.onClick.AddListener(Decrement);
         }
     }
 

@@ -17,7 +17,7 @@ namespace Battlehub.RTEditor
         }
         public override void UpdateLabel()
         {
-            UnitLabel.text = ExtensionMethods.IsMetric ? "ft/s" : "m/s";
+            UnitLabel.text = ExtensionMethods.IsMetric ? "m/s" : "ft/s";
         }
         public override void ShowTooltip()
         {
@@ -28,7 +28,7 @@ namespace Battlehub.RTEditor
         {
             if (ExtensionMethods.IsMetric)
             {
-                return currentValue * 0.3048f;
+                return currentValue * 3.28084f;
             }
 
             return currentValue;
@@ -38,7 +38,7 @@ namespace Battlehub.RTEditor
         {
             if (ExtensionMethods.IsMetric)
             {
-                return imperialValue * 3.28084f;
+                return imperialValue * 0.3048f;
             }
 
             return imperialValue;

@@ -29,11 +29,13 @@ namespace Battlehub.RTEditor {
             if (takeScreenshotButton == null)
             {
                 takeScreenshotButton = GameObject.Find("TakeScreenshotButton");
+                takeScreenshotButton.GetComponent<Button>().onClick.AddListener(TakeScreenshot);
             }
 
             if(closePrintPreviewButton == null)
             {
                 closePrintPreviewButton = GameObject.Find("ClosePrintPreviewButton");
+                closePrintPreviewButton.GetComponent<Button>().onClick.AddListener(ClosePrintPreview);
             }
 
             if (region2 == null)
