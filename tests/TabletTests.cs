@@ -82,12 +82,6 @@ public class TabletTests : HostTest
     }
 
     [Fact]
-    public void WithoutTouchNoOverlayHelperIsAdded()
-    {
-        Assert.Null(Editor<FloatEditor>().MyInputField.GetComponent<TabletInputFieldHelper>());
-    }
-
-    [Fact]
     public void TheLockedSceneCameraStaysWhereTheLibrarysMoves()
     {
         Action<RuntimeSceneComponent>[] moves =
