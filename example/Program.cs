@@ -2,6 +2,7 @@
 // its scene file would, runs frames, feeds the input that the scripts read and prints what came back.
 using System;
 using System.IO;
+using System.Linq;
 using Battlehub.RTCommon;
 using Battlehub.RTEditor;
 using Battlehub.RTSL;
@@ -37,7 +38,7 @@ public static class Program
 
         Console.WriteLine("Hold A and press S:");
         Press(KeyCode.S);
-        Console.WriteLine(File.ReadAllText(Path.Combine(root, "Rigging Designer", "RiggingDesigner", "Default.rtscene")));
+        Console.WriteLine(File.ReadAllText(Path.Combine(Directory.GetDirectories(root).Single(), "RiggingDesigner", "Default.rtscene")));
 
         Console.WriteLine("Jobsite cleared; hold A and press D:");
         foreach (Transform child in jobsite)

@@ -42,7 +42,8 @@ public class SaveLoadTests : HostTest, IDisposable
     }
 
     private ProjectItem Plans => project.Root.Children.First(c => c.Name == "Rigging Plans");
-    private string PlanFile(string name) => Path.Combine(root, "Rigging Designer", "Rigging Plans", name + ".rtscene");
+    private string ProjectFolder => Directory.GetDirectories(root).Single();
+    private string PlanFile(string name) => Path.Combine(ProjectFolder, "Rigging Plans", name + ".rtscene");
     private string[] Children() => jobsite.Cast<Transform>().Select(t => t.name + t.position).OrderBy(n => n).ToArray();
 
     private void Clear()
@@ -160,7 +161,7 @@ public class SaveLoadTests : HostTest, IDisposable
         Input.keysHeld.Add(KeyCode.A);
         Input.keysPressed.Add(KeyCode.S);
         Frames(10);
-        Assert.True(File.Exists(Path.Combine(root, "Rigging Designer", "RiggingDesigner", "Default.rtscene")));
+        Assert.True(File.Exists(Path.Combine(ProjectFolder, "RiggingDesigner", "Default.rtscene")));
 
         Clear();
         Input.keysPressed.Add(KeyCode.D);
