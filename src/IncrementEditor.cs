@@ -48,8 +48,8 @@ public class IncrementEditor : MonoBehaviour
 
     /// <summary>
     /// The step is applied to the text currently shown, not the stored value, so a half-typed entry
-    /// is what gets stepped. Only the first matching editor type is handled; other editor types
-    /// ignore the press.
+    /// is what gets stepped; text that is not a number, such as "" or "-", steps from 0. Only the
+    /// first matching editor type is handled; other editor types ignore the press.
     /// </summary>
     public void EditFields(float _value)
     {
@@ -58,7 +58,7 @@ public class IncrementEditor : MonoBehaviour
         FloatEditor floatEditor = linkedEditor.gameObject.GetComponent<FloatEditor>();
         if (floatEditor != null)
         {
-            float newValue = float.Parse(linkedEditor.MyInputField.text) + _value;
+            float newValue = (float.TryParse(linkedEditor.MyInputField.text, out float shown) ? shown : 0) + _value;
             floatEditor.SetValue(newValue, -1);
             if (floatEditor.m_endEditCallback != null)
             {
@@ -73,7 +73,7 @@ public class IncrementEditor : MonoBehaviour
         {
             // The step is truncated for integers, so a step of 0.5 adds nothing and -2.7 subtracts
             // 2.
-            int newValue = int.Parse(linkedEditor.MyInputField.text) + (int)_value;
+            int newValue = (int.TryParse(linkedEditor.MyInputField.text, out int shown) ? shown : 0) + (int)_value;
             intEditor.SetValue(newValue, -1);
             if (intEditor.m_endEditCallback != null)
             {
@@ -86,7 +86,7 @@ public class IncrementEditor : MonoBehaviour
         CustomFloatEditor customFloatEditor = linkedEditor.gameObject.GetComponent<CustomFloatEditor>();
         if (customFloatEditor != null)
         {
-            float newValue = float.Parse(linkedEditor.MyInputField.text) + _value;
+            float newValue = (float.TryParse(linkedEditor.MyInputField.text, out float shown) ? shown : 0) + _value;
             customFloatEditor.SetValue(newValue, -1);
             if (customFloatEditor.m_endEditCallback != null)
             {

@@ -49,6 +49,10 @@ public class FieldTests : HostTest
         minus.OnPointerClick(null);
         Assert.Equal(7, stored());
         Assert.Equal("7", editor.MyInputField.text);
+
+        editor.MyInputField.text = "-";
+        plus.OnPointerClick(null);
+        Assert.Equal(5, stored());
     }
 
     [Fact]
@@ -88,7 +92,7 @@ public class FieldTests : HostTest
 
         editor.UpdateOptions(new List<string> { "3" });
         editor.TrySetValue(2f);
-        Assert.Equal(-1, target.Count);
+        Assert.Equal(1, target.Count);
         Assert.Throws<ArgumentOutOfRangeException>(() => editor.GetCurrentOption());
     }
 

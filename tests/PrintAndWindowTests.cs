@@ -21,7 +21,8 @@ public class PrintAndWindowTests : HostTest
         Transform region3 = Child("Region 3", layout, typeof(Image)).transform;
         Child("Toolbar", region3, typeof(RectTransform));
         Child("View", region3, typeof(RectTransform));
-        Child("TakeScreenshotButton", layout, typeof(Image), typeof(Button), typeof(PrintPanel));
+        Child("TakeScreenshotButton", layout, typeof(Image), typeof(Button));
+        new GameObject("RiggingPrintPanel", typeof(PrintPanel));
         Child("ClosePrintPreviewButton", layout, typeof(Image), typeof(Button));
         manager = new GameObject("PrintManager").AddComponent<RDPrintManager>();
     }
@@ -41,7 +42,7 @@ public class PrintAndWindowTests : HostTest
         Assert.Equal(new[] { new Rect(536, 10, 848, 1060) }, GUI.boxes);
 
         Find<Button>("TakeScreenshotButton").OnPointerClick(null);
-        Assert.Same(manager.gameObject, Find<PrintPanel>("TakeScreenshotButton").sender);
+        Assert.Same(manager.gameObject, Find<PrintPanel>("RiggingPrintPanel").sender);
 
         Find<Button>("ClosePrintPreviewButton").OnPointerClick(null);
         Engine.Frame();

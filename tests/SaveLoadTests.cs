@@ -110,6 +110,21 @@ public class SaveLoadTests : HostTest, IDisposable
         Assert.Contains("Nowhere", errors.ToString());
         Assert.Equal(design, Children());
         Assert.Null(project.LoadedScene);
+        Assert.Equal(1, SceneManager.sceneCount);
+
+        manager.LoadSceneFromAsset(new AssetItem { Name = "Elsewhere", Parent = Plans }, true);
+        Frames(10);
+        Assert.Contains("Elsewhere", errors.ToString());
+        Assert.Equal(1, SceneManager.sceneCount);
+
+        Input.keysHeld.Add(KeyCode.A);
+        Input.keysPressed.Add(KeyCode.D);
+        Frames(10);
+        Assert.Contains("Default", errors.ToString());
+        Assert.Equal(design, Children());
+        Assert.Equal("_RiggingDesigner", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, SceneManager.sceneCount);
+        Assert.DoesNotContain("NullReference", errors.ToString());
     }
 
     private class RiggingController : MonoBehaviour

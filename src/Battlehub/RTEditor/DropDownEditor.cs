@@ -76,8 +76,12 @@ namespace Battlehub.RTEditor
         public void TrySetValue(float value)
         {
             // Matches on value.ToString() in the current culture. When no option matches,
-            // FindIndex gives -1.
-            m_input.value = m_input.options.FindIndex((o) => o.text == value.ToString());
+            // FindIndex gives -1 and the selection is left as it is.
+            int index = m_input.options.FindIndex((o) => o.text == value.ToString());
+            if (index >= 0)
+            {
+                m_input.value = index;
+            }
             return;
         }
     }

@@ -23,7 +23,7 @@ namespace Battlehub.RTEditor {
 
             if(riggingPrintPanel == null)
             {
-                riggingPrintPanel = GameObject.Find("TakeScreenshotButton");
+                riggingPrintPanel = GameObject.Find("RiggingPrintPanel");
             }
 
             if (takeScreenshotButton == null)
@@ -105,7 +105,7 @@ namespace Battlehub.RTEditor {
             int screenWidth = Screen.width - 20;
             int screenHeight = Screen.height - 20;
 
-            bool heightSmaller = (ratio * Screen.height) > screenWidth;
+            bool heightSmaller = (ratio * screenHeight) > screenWidth;
 
             int width = heightSmaller ? screenWidth : (int)(screenHeight * ratio);
             int height = heightSmaller ? (int)(screenWidth / ratio) : screenHeight;

@@ -265,6 +265,10 @@ namespace Battlehub.RTEditor
             if (ao.Error.HasError)
             {
                 Debug.LogError(ao.Error.ToString());
+                // Nothing was loaded, so there is no SaverParent to move back: only the helper
+                // scene is unloaded.
+                SceneManager.UnloadSceneAsync("BHSaveLoaderScene");
+                yield break;
             }
 
             yield return null;
@@ -357,6 +361,10 @@ namespace Battlehub.RTEditor
             if (ao.Error.HasError)
             {
                 Debug.LogError(ao.Error.ToString());
+                // Nothing was loaded, so there is no SaverParent to move back: only the helper
+                // scene is unloaded.
+                SceneManager.UnloadSceneAsync("BHSaveLoaderScene");
+                yield break;
             }
 
             yield return null;

@@ -159,7 +159,13 @@ namespace Battlehub.RTEditor
             var ao = m_project.Load<Scene>(m_scenePath + m_sceneName);
             yield return ao;
             if (ao.Error.HasError)
+            {
+                // Nothing was loaded, so there is no SaverParent to move back: only the temporary
+                // scene is unloaded.
                 Debug.LogError(ao.Error.ToString());
+                SceneManager.UnloadSceneAsync("BHSaveLoaderScene");
+                yield break;
+            }
             yield return null;
             StartCoroutine(UnloadSceneAfterLoad());
         }
