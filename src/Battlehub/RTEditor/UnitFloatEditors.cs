@@ -38,7 +38,7 @@ namespace Battlehub.RTEditor
         {
             if (ExtensionMethods.IsMetric)
             {
-                return imperialValue * 0.3048f;
+                return imperialValue * ExtensionMethods.MetersPerFoot;
             }
 
             return imperialValue;
