@@ -74,15 +74,14 @@ namespace Battlehub.RTEditor
                     digitsAfterDecimalPt = 3;
                 }
   
-                if (showingMPa == true)
+                if (showingMPa)
                 {
                     kPaOrMPa = kPaOrMPa / 1000;
                 }
-                showMPA = (showingMPa == true);
-                float tempValue = kPaOrMPa.Trim();
+                showMPA = showingMPa;
                 // Formatting to F-digits and parsing back rounds the value, e.g. 13.7896 MPa with
                 // 2 digits gives 13.79.
-                MyDisplayValue = float.Parse(string.Format("{0:F" + digitsAfterDecimalPt.ToString() + "}", tempValue));
+                MyDisplayValue = float.Parse(string.Format("{0:F" + digitsAfterDecimalPt.ToString() + "}", kPaOrMPa.Trim()));
             }
             else
             {

@@ -83,8 +83,7 @@ namespace Battlehub.RTEditor
         {
             get
             {
-                bool isMobile = false;
-                return isMobile;
+                return false;
             }
         }
     }
