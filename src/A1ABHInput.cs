@@ -8,17 +8,17 @@ public static class A1ABHInput
     /// </summary>
     public static bool LeftClickNotActive()
     {
-        return !Input.GetMouseButton(0) ? true : false;
+        return !Input.GetMouseButton(0);
     }
 
     public static bool LeftClick()
     {
-        return Input.GetMouseButtonDown(0) ? true : false;
+        return Input.GetMouseButtonDown(0);
     }
 
     public static bool LeftClickEnd()
     {
-        return Input.GetMouseButtonUp(0) ? true : false;
+        return Input.GetMouseButtonUp(0);
     }
 
     /// <summary>
@@ -27,7 +27,7 @@ public static class A1ABHInput
     /// </summary>
     public static bool LeftClickEnd_NoDrag()
     {
-        return Input.GetMouseButtonUp(0) && !HasMouseMoved() ? true : false;
+        return Input.GetMouseButtonUp(0) && !HasMouseMoved();
     }
 
     public static bool HasMouseMoved()
